@@ -39,6 +39,19 @@ namespace Host
         public static bool Run(string line)
         {
             var words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+            try
+            {
+                return Run(words);
+            }
+            catch (Exception e) when (e is FormatException || e is ArgumentException || e is IndexOutOfRangeException)
+            {
+                Console.WriteLine("Can't run '" + line + "': " + e.Message);
+                return true;
+            }
+        }
+
+        static bool Run(string[] words)
+        {
             switch (words.FirstOrDefault())
             {
                 case null:
@@ -79,7 +92,7 @@ namespace Host
                 case "quit":
                     return false;
                 default:
-                    Console.WriteLine("Unknown command: " + line + " (tap, drag DX, key NAME [SECONDS], click NAME, wait SECONDS, show, quit)");
+                    Console.WriteLine("Unknown command: " + words[0] + " (tap, drag DX, key NAME [SECONDS], click NAME, wait SECONDS, show, quit)");
                     break;
             }
             return !Engine.QuitRequested;

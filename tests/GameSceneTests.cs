@@ -210,8 +210,11 @@ public class GameSceneTests
         var spikes = Instantiate(TilePrefabs.GrassSpikes, player + new Vector3(0f, -3.1f, 70f)).Part("Spikes");
         var shooter = Instantiate(TilePrefabs.GrassShooter, player + new Vector3(20f, -3.1f, 0f));
         var far = Instantiate(TilePrefabs.GrassShooter, player + new Vector3(200f, -3.1f, 0f));
+        var behind = Engine.SceneObjects.Last(go => go.name == "Cloud(Clone)").transform;
+        behind.position = player - new Vector3(0f, 0f, 30f);
         Play.Do("wait 1.1");
         Assert.NotEqual(cloudStart, cloud.position);
+        Assert.True(behind.position.z > player.z);
         Assert.True(Vector3.Distance(camera.position, player + new Vector3(-10f, 14f, -10f)) < 0.5f);
         Assert.Equal(8f, Camera.main.orthographicSize);
         Assert.Equal("frame " + Engine.FrameCount, Engine.LastFrame.content);
@@ -239,6 +242,36 @@ public class GameSceneTests
         Assert.NotEqual(top, pixel.position.y);
         Play.Do("wait 4");
         Assert.True(pixel.position.y >= 17f);
+    }
+
+    [Fact]
+    public void ObstaclesKillOnlyWhenTheyReachThePlayer()
+    {
+        Play.Start();
+        var under = Play.Player.transform.position - new Vector3(0f, 3.1f, 0f);
+        var spikes = Instantiate(TilePrefabs.GrassSpikes, under + new Vector3(0f, 0f, 40f));
+        Play.Do("wait 1.5");
+        spikes.transform.position = under;
+        Play.Do("wait 0.5");
+        Assert.True(Play.Player.IsAlive);
+        Play.Do("wait 1");
+        Assert.False(Play.Player.IsAlive);
+
+        Play.Start();
+        Instantiate(TilePrefabs.SnowAirhole, under);
+        Play.Do("wait 0.05");
+        Assert.False(Play.Player.IsAlive);
+        Assert.True(Play.Shown("Splash(Clone)"));
+
+        Play.Start();
+        var catcher = Instantiate(TilePrefabs.DesertBulletCatcher, under + new Vector3(20f, 0f, 10f));
+        Instantiate(TilePrefabs.DesertShooter, under + new Vector3(20f, 0f, 0f));
+        Instantiate(TilePrefabs.DesertShooter, under - new Vector3(0f, 0f, 10f));
+        Play.Do("wait 1.2");
+        Assert.False(Play.Player.IsAlive);
+        var caught = catcher.Part("Catcher").GetComponent<ParticleSystem>();
+        Assert.True(caught.isPlaying);
+        Assert.Contains(Engine.SceneObjects, go => go.name == "Bullet(Clone)" && !go.GetComponent<Bullet>().enabled);
     }
 
     static GameObject Instantiate(string path, Vector3 at)
