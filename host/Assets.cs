@@ -88,8 +88,8 @@ namespace Host
             foreach (var entry in GameCharacters.GetSelectableCharacters())
             {
                 var shown = Engine.Prefab(entry.Value.Name);
-                Box(shown, "Body", new Vector3(0f, 10f, 0f), new Vector3(10f, 20f, 10f), false);
-                Box(shown, "Head", new Vector3(0f, 25f, 0f), new Vector3(10f, 10f, 10f), false);
+                Art(Child(shown, "Body", new Vector3(0f, 10f, 0f)));
+                Art(Child(shown, "Head", new Vector3(0f, 25f, 0f)));
                 Engine.RegisterPrefab(entry.Value.PrefabPath, shown);
             }
         }
@@ -99,7 +99,8 @@ namespace Host
             var player = Engine.Prefab(path.Substring(path.IndexOf('/') + 1));
             player.tag = "Player";
             var rotator = Child(player, "Rotator", Vector3.zero);
-            var model = Box(rotator, "Model", Vector3.zero, Vector3.one, false);
+            var model = Child(rotator, "Model", Vector3.zero);
+            Art(model);
             var body = player.AddComponent<Rigidbody>();
             body.isKinematic = true;
             player.AddComponent<Collider>().size = new Vector3(1f, 1.4f, 1f);
@@ -119,6 +120,14 @@ namespace Host
             return player;
         }
 
+        // Parts that move in their own units stand in a holder a quarter of the tile's scale.
+        static GameObject Holder(GameObject tile)
+        {
+            var holder = Child(tile, "Holder", Vector3.zero);
+            holder.transform.localScale = Vector3.one * 0.25f;
+            return holder;
+        }
+
         // The part of the name after " - " says what stands on the tile.
         static GameObject Tile(string path)
         {
@@ -130,15 +139,12 @@ namespace Host
             tile.AddComponent<TileShake>();
             tile.AddComponent<TileFallDown>();
             tile.AddComponent<Bumpable>();
-            // Parts that move in their own units stand in a holder a quarter of the tile's scale.
-            var small = Child(tile, "Holder", Vector3.zero);
-            small.transform.localScale = Vector3.one * 0.25f;
             switch (part)
             {
                 case "":
                     break;
                 case "Coin":
-                    var coin = Box(small, "Coin", new Vector3(0f, 12f, 0f), Vector3.one * 4f, true);
+                    var coin = Box(Holder(tile), "Coin", new Vector3(0f, 12f, 0f), Vector3.one * 4f, true);
                     var coinScript = coin.AddComponent<Coin>();
                     coinScript.audioSource = coin.AddComponent<AudioSource>();
                     coinScript.coinClip = new AudioClip("Coin", 0.5f);
@@ -158,7 +164,7 @@ namespace Host
                     }
                     break;
                 case "Spikes":
-                    var spikes = Box(small, "Spikes", Vector3.zero, new Vector3(8f, 4f, 8f), true);
+                    var spikes = Box(Holder(tile), "Spikes", Vector3.zero, new Vector3(8f, 4f, 8f), true);
                     spikes.AddComponent<MovingSpikes>();
                     spikes.AddComponent<EnemyTileController>();
                     break;
