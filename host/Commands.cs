@@ -119,7 +119,7 @@ namespace Host
 
         static void Show()
         {
-            var shown = Engine.SceneObjects.ToList();
+            var shown = Engine.SceneObjects;
             Console.WriteLine("scene: " + SceneManager.GetActiveScene().name);
             foreach (var text in shown.Select(go => go.GetComponent<Text>()).Where(t => t != null && t.enabled))
             {
