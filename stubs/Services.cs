@@ -135,7 +135,6 @@ namespace UnityEngine
     public class Material : Object
     {
         public Color color = Color.white;
-        readonly Dictionary<string, float> floats = new Dictionary<string, float>();
 
         public Material(Shader shader)
         {
@@ -146,12 +145,10 @@ namespace UnityEngine
         {
             name = source.name;
             color = source.color;
-            floats = new Dictionary<string, float>(source.floats);
         }
 
         public void SetFloat(string propertyName, float value)
         {
-            floats[propertyName] = value;
         }
     }
 

@@ -91,7 +91,7 @@ public class OtherSceneTests
         Play.Do("click Play");
         Assert.Equal("GameScene", Scene);
         Assert.Equal(centred.Codename, SettingsManager.SelectedCharacter);
-        Assert.Equal(centred.Biome().SkyColor, Camera.main.backgroundColor);
+        Assert.Equal(BaseCharacter.GetCharacter(centred.Codename).Biome.SkyColor, Camera.main.backgroundColor);
     }
 
     [Fact]
@@ -131,13 +131,5 @@ public class OtherSceneTests
         Assert.Equal("GameScene", Scene);
         Assert.Single(Stubs.Engine.SceneObjects, go => go.tag == "MusicPlayer");
         Assert.True(MusicPlaying);
-    }
-}
-
-static class CharacterWorld
-{
-    public static BaseBiome Biome(this SelectableCharacter character)
-    {
-        return BaseCharacter.GetCharacter(character.Codename).Biome;
     }
 }

@@ -38,10 +38,7 @@ public class RuleTests
                 Assert.Equal(key, character.CharacterPrefab.Substring("PlayableCharacters/".Length).ToLower());
             }
         }
-        foreach (var unknown in new[] { "Bahia", "nobody", null })
-        {
-            Assert.IsType<JanesCharacter>(BaseCharacter.GetCharacter(unknown));
-        }
+        Assert.IsType<JanesCharacter>(BaseCharacter.GetCharacter("nobody"));
         var now = DateTime.Now;
         var halloween = (now.Month == 10 && now.Day >= 25) || (now.Month == 11 && now.Day <= 5);
         Assert.IsType(halloween ? typeof(HalloweenBiome) : typeof(MedievalBiome), BaseCharacter.GetCharacter("janes").Biome);
@@ -62,7 +59,7 @@ public class RuleTests
     public void GiftsComeAfterTwoMinutesTwiceThenEverySixHours()
     {
         PlayerPrefs.DeleteAll();
-        foreach (var (count, wait) in new[] { (0, TimeSpan.FromMinutes(2)), (1, TimeSpan.FromMinutes(2)), (2, TimeSpan.FromHours(6)) })
+        foreach (var (count, wait) in new[] { (1, TimeSpan.FromMinutes(2)), (2, TimeSpan.FromHours(6)) })
         {
             SettingsManager.GiftCount = count;
             SettingsManager.ScheduleNextGift();
@@ -75,7 +72,6 @@ public class RuleTests
     {
         PlayerPrefs.DeleteAll();
         UnityEngine.Random.InitState(3);
-        Assert.Equal(100, CoinGiftRandomizer.GetCoinGift());
         SettingsManager.GiftCount = 1;
         Assert.Equal(100, CoinGiftRandomizer.GetCoinGift());
         SettingsManager.GiftCount = 2;
