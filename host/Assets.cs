@@ -151,15 +151,11 @@ namespace Host
                     break;
                 case "Gate":
                     var door = tile.AddComponent<Door>();
-                    door.leftWing = Child(tile, "LeftWing", new Vector3(-2f, 3f, 0f));
-                    door.rightWing = Child(tile, "RightWing", new Vector3(2f, 3f, 0f));
+                    door.leftWing = Box(tile, "LeftWing", new Vector3(-2f, 3f, 0f), Vector3.one * 2f, true);
+                    door.rightWing = Box(tile, "RightWing", new Vector3(2f, 3f, 0f), Vector3.one * 2f, true);
                     foreach (var wing in new[] { door.leftWing, door.rightWing })
                     {
-                        Art(wing);
-                        var box = wing.AddComponent<Collider>();
-                        box.center = new Vector3(wing == door.leftWing ? 1f : -1f, 0f, 0f);
-                        box.size = Vector3.one * 2f;
-                        box.isTrigger = true;
+                        wing.GetComponent<Collider>().center = new Vector3(wing == door.leftWing ? 1f : -1f, 0f, 0f);
                         wing.AddComponent<EnemyTileController>();
                     }
                     break;
