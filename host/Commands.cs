@@ -79,6 +79,7 @@ namespace Host
                     Engine.KeysHeld.Add(key);
                     Frames(words.Length > 2 ? FramesFor(words[2]) : 1);
                     Engine.KeysHeld.Remove(key);
+                    Frames(1);
                     break;
                 case "click":
                     Click(words[1]);

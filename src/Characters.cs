@@ -35,7 +35,7 @@ public abstract class BaseCharacter
 
     public BaseCharacter()
     {
-        backgroundColor = new Color(7, 176, 220, 5);
+        backgroundColor = new Color(7 / 255f, 176 / 255f, 220 / 255f, 5 / 255f);
     }
 
     public Color BackgroundColor

@@ -51,6 +51,7 @@ public class Menu : GoogleAnalyticsEnabledMonoBehaviour {
             case ShowResult.Skipped:
                 Debug.LogWarning("Video was skipped.");
                 GALogEvent("Advertisement", "CoinForAd", "Skipped", 0L);
+                SettingsManager.RewardedAdGift = false;
                 break;
             case ShowResult.Failed:
                 Debug.LogError("Video failed to show.");
@@ -193,7 +194,7 @@ public class Menu : GoogleAnalyticsEnabledMonoBehaviour {
 		}
 
         // On Android/PC, when user presses back, close app
-        if (Input.GetKey(KeyCode.Escape)) {
+        if (Input.GetKeyDown(KeyCode.Escape)) {
             if (settingsMenu.activeSelf) {
                 SubMenuBack();
             } else if (creditsMenu.activeSelf) {

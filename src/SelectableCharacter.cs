@@ -46,6 +46,7 @@ public class SelectableCharacter
     {
         if (originalMaterials == null) {
             Debug.LogError("Original materials not initialized");
+            return;
         }
 
         var allRenderers = Instance.GetComponentsInChildren<Renderer>(); 

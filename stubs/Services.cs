@@ -57,6 +57,8 @@ namespace UnityEngine
 
         public static bool GetKey(KeyCode key) => keysHeld.Contains(key);
 
+        public static bool GetKeyDown(KeyCode key) => keysDown.Contains(key);
+
         public static bool GetButtonDown(string buttonName) => buttonName == "Jump" && keysDown.Contains(KeyCode.Space);
 
         public static float GetAxis(string axisName)

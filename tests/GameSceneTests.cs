@@ -155,7 +155,7 @@ public class GameSceneTests
         Assert.Equal(1f, AudioListener.volume);
         Play.Do("click ClearSettings");
         Assert.Equal(0, PlayerPrefs.GetInt("CoinCount"));
-        Play.Do("key Escape");
+        Play.Do("key Escape 0.1");
         Assert.False(Play.Shown("SettingsPanel"));
         Play.Do("click Credits");
         Assert.Equal("v1.1.2", Play.Text("Version"));

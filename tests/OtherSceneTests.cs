@@ -4,6 +4,7 @@ using System;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
+using UnityEngine.Advertisements;
 using UnityEngine.Purchasing;
 using UnityEngine.SceneManagement;
 using Xunit;
@@ -17,6 +18,13 @@ public class OtherSceneTests
     [Fact]
     public void J10_WatchingAnAdOpensARewardedGift()
     {
+        Play.Start(coins: 20);
+        SettingsManager.GiftCount = 2;
+        Play.Die();
+        Play.Do("click CoinsForAd");
+        typeof(Menu).GetMethod("HandleShowResult", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Play.Find<Menu>("Menu"), new object[] { ShowResult.Skipped });
+        Assert.False(SettingsManager.RewardedAdGift);
+
         Play.Start(coins: 20);
         SettingsManager.GiftCount = 2;
         Play.Die();
