@@ -59,7 +59,7 @@ namespace UnityEngine
 
         public static bool GetKeyDown(KeyCode key) => keysDown.Contains(key);
 
-        public static bool GetButtonDown(string buttonName) => buttonName == "Jump" && keysDown.Contains(KeyCode.Space);
+        public static bool GetButtonDown(string buttonName) => buttonName == "Jump" && GetKeyDown(KeyCode.Space);
 
         public static float GetAxis(string axisName)
         {
