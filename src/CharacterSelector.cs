@@ -69,8 +69,7 @@ public class CharacterSelector : GoogleAnalyticsEnabledMonoBehaviour
 
         var offsetPosition = Vector3.zero;
         for (var i = 0; i < Characters.Length; i++) {
-            var Character = Characters[i];
-            Character.Instantiate(offsetPosition, disabledCharacterMaterial);
+            Characters[i].Instantiate(offsetPosition, disabledCharacterMaterial);
             offsetPosition += characterOffset;
         }
 
@@ -95,7 +94,7 @@ public class CharacterSelector : GoogleAnalyticsEnabledMonoBehaviour
         // = 3, character 3 at x = 6 lands on 0.
         for (var k = 0; k < Characters.Length; k++) {
             if (Characters[k].Codename == SettingsManager.SelectedCharacter) {
-                MoveCharacters(characterOffset.x * (float)k * 50f);
+                MoveCharacters(characterOffset.x * k * 50f);
                 break;
             }
         }

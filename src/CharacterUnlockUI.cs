@@ -51,7 +51,7 @@ public class CharacterUnlockUI : GoogleAnalyticsEnabledMonoBehaviour
 	/// Plays bell1. After 1.2 seconds it replaces dygAudio's clip with dygEnd played once and
 	/// switches from bell1 to bell2.
 	/// </summary>
-	private System.Collections.IEnumerator PlayBells() {
+	private IEnumerator PlayBells() {
 		bell1Audio.Play();
 		
 		yield return new WaitForSeconds(1.2f);

@@ -99,7 +99,7 @@ public class GameUI : GoogleAnalyticsEnabledMonoBehaviour
     {
         this.topScoreText.text = "TOP " + SettingsManager.TopScore;
         this.JumpResultText.enabled = false;
-        this.GALogEvent("Game", "GameOver", SettingsManager.SelectedCharacter, (long)this.points);
+        this.GALogEvent("Game", "GameOver", SettingsManager.SelectedCharacter, this.points);
     }
 
     /// <summary>

@@ -22,8 +22,7 @@ public static class SettingsManager {
             DateTime.TryParse(tempNextGift, out nextGift);
         }
         tutorialShown = PlayerPrefs.GetInt("TutorialShown") > 0;
-        var tempSoundDisabled = PlayerPrefs.GetString("SoundDisabled");
-        soundDisabled = tempSoundDisabled == "disabled";
+        soundDisabled = PlayerPrefs.GetString("SoundDisabled") == "disabled";
     }
 
     public static void RemoveSettings() {
