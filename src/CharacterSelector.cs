@@ -112,7 +112,7 @@ public class CharacterSelector : GoogleAnalyticsEnabledMonoBehaviour
         }
 
         // Canceled stands for no pointer input this frame and makes the row coast below.
-        var beganTouch = TouchPhase.Canceled;
+        var touchPhase = TouchPhase.Canceled;
 
         Vector2 mousePosition = Input.mousePosition;
         if (Input.touchCount == 1) {
@@ -131,26 +131,26 @@ public class CharacterSelector : GoogleAnalyticsEnabledMonoBehaviour
         // Turns mouse state into a touch phase: release is Ended, press is Began, held and moved
         // is Moved, and held still is Stationary.
         if (Input.GetMouseButtonUp(0)) {
-            beganTouch = TouchPhase.Ended;
+            touchPhase = TouchPhase.Ended;
         } else if (touched) {
             if (Input.GetMouseButtonDown(0)) {
-                beganTouch = TouchPhase.Began;
+                touchPhase = TouchPhase.Began;
             } else if (Input.GetMouseButton(0) && mousePosition != lastPos) {
-                beganTouch = TouchPhase.Moved;
+                touchPhase = TouchPhase.Moved;
             } else if (Input.GetMouseButton(0) && mousePosition == lastPos) {
-                beganTouch = TouchPhase.Stationary;
+                touchPhase = TouchPhase.Stationary;
             } else {
                 Debug.Log("WTF");
             }
 	    } 
 
         if (Input.touchCount == 1) {
-            beganTouch = Input.touches[0].phase;
+            touchPhase = Input.touches[0].phase;
         }
 		
 
 
-        switch (beganTouch)
+        switch (touchPhase)
         {
             case TouchPhase.Began:
                 break;
@@ -205,7 +205,7 @@ public class CharacterSelector : GoogleAnalyticsEnabledMonoBehaviour
                 break;
         }
 
-	    if (beganTouch != TouchPhase.Canceled) {
+	    if (touchPhase != TouchPhase.Canceled) {
             lastPos = Input.mousePosition;
 
             if (Input.touchCount == 1) {

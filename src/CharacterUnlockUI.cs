@@ -116,13 +116,13 @@ public class CharacterUnlockUI : GoogleAnalyticsEnabledMonoBehaviour
 			whiteFlash.Flash();
 			
 			var foundCharacters = GameCharacters.GetSelectableCharacters();
-			var BlownUpCharacter = RDSObject<SelectableCharacter>.GetRandom(foundCharacters);
+			var unlockedCharacter = RDSObject<SelectableCharacter>.GetRandom(foundCharacters);
 			// Taken before EnableCharacter below, so it reflects the state before this unlock.
-			var isNew = !SettingsManager.IsCharacterEnabled(BlownUpCharacter.Codename);
+			var isNew = !SettingsManager.IsCharacterEnabled(unlockedCharacter.Codename);
 			
 			machine.SetActive(false);
 			
-			var characterGameObject = BlownUpCharacter.Instantiate(new Vector3(0f, 3f, 0f));
+			var characterGameObject = unlockedCharacter.Instantiate(new Vector3(0f, 3f, 0f));
 			// Scaled to 11.5 times its base size, so a base scale of 0.4 becomes 4.6.
 			characterGameObject.transform.localScale = characterGameObject.transform.localScale * 11.5f;
 			
@@ -130,24 +130,24 @@ public class CharacterUnlockUI : GoogleAnalyticsEnabledMonoBehaviour
 			alwaysRotate.rotationVector = new Vector3(0.0f, 1.0f, 0.0f);
 			alwaysRotate.speed = 0.7f;
 			
-			CharacterNameText.text = BlownUpCharacter.Name;
+			CharacterNameText.text = unlockedCharacter.Name;
 			CharacterNameText.gameObject.SetActive(true);
 			CharacterIsNewText.gameObject.SetActive(isNew);
 			
-			SettingsManager.EnableCharacter(BlownUpCharacter.Codename);
+			SettingsManager.EnableCharacter(unlockedCharacter.Codename);
 			
 			//Default cost for now
 			SettingsManager.CoinCount -= 100;
 			
 			this.PlayGameButton.gameObject.SetActive(true);
-			this.unlockedCharacterCodeName = BlownUpCharacter.Codename;
+			this.unlockedCharacterCodeName = unlockedCharacter.Codename;
 			
 			//Set the backroundcolor grabbing the rarity of the character
 			var selectedColor = commonColor;
 			// Finds the pick's entry by reference to read its probability. Without a match, the
 			// colour stays common.
 			for (var i = 0; i < foundCharacters.Length; i++) {
-				if (BlownUpCharacter == foundCharacters[i].Value) {
+				if (unlockedCharacter == foundCharacters[i].Value) {
 					selectedColor = SelectColor(foundCharacters[i].Probability);
 				}
 			}
