@@ -25,9 +25,9 @@ public class CharacterUnlockUI : GoogleAnalyticsEnabledMonoBehaviour
 	private WhiteFlashEffect whiteFlash;
 	
 	//Color values for the rarity of characters
-	Color commonColor = new Color(0.00f, 0.73333335f, 0.00f, 1.00f);
-	Color rareColor = new Color(0.00f, 0.4392157f, 0.8666667f, 1.00f);
-	Color epicColor = new Color(0.6392157f, 0.20784314f, 0.93333334f, 1.00f);
+	Color commonColor = new Color(0f, 187 / 255f, 0f, 1f);
+	Color rareColor = new Color(0f, 112 / 255f, 221 / 255f, 1f);
+	Color epicColor = new Color(163 / 255f, 53 / 255f, 238 / 255f, 1f);
 
     private GameObject machine;
     private MusicPlayer musicPlayer;
