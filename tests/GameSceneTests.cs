@@ -1,5 +1,5 @@
-// The jobs of a run in the game scene (J1 to J9, J15, J17), played through the start, and the
-// rules of the biome tables and of the path that CubeHolder lays.
+// The jobs of a run in the game scene, played through the start, and the rules of the biome
+// tables and of the path that CubeHolder lays.
 using System;
 using System.IO;
 using System.Linq;
@@ -11,7 +11,7 @@ using Xunit;
 public class GameSceneTests
 {
     [Fact]
-    public void J1_ARunStartsInTheSavedCharactersWorld()
+    public void ARunStartsInTheSavedCharactersWorld()
     {
         Play.Start("blackcat");
         Assert.Equal(new HalloweenBiome().SkyColor, Camera.main.backgroundColor);
@@ -24,7 +24,7 @@ public class GameSceneTests
     }
 
     [Fact]
-    public void J2_TheFirstTapShowsTheTutorialInsteadOfJumping()
+    public void TheFirstTapShowsTheTutorialInsteadOfJumping()
     {
         Play.Start();
         SettingsManager.TutorialShown = false;
@@ -40,7 +40,7 @@ public class GameSceneTests
     }
 
     [Fact]
-    public void J3_QuickTapsScoreMoreTheLongerTheStreak()
+    public void QuickTapsScoreMoreTheLongerTheStreak()
     {
         Play.Start();
         Play.Hop();
@@ -68,7 +68,7 @@ public class GameSceneTests
     }
 
     [Fact]
-    public void J4_ADoubleJumpLandsTwoTilesOnAndTheSkippedTileFalls()
+    public void ADoubleJumpLandsTwoTilesOnAndTheSkippedTileFalls()
     {
         Play.Start();
         var skipped = Play.Board.StepQueue.ElementAt(0);
@@ -81,7 +81,7 @@ public class GameSceneTests
     }
 
     [Fact]
-    public void J5_TheTileUnderThePlayerFallsAndTakesThePlayerWithIt()
+    public void TheTileUnderThePlayerFallsAndTakesThePlayerWithIt()
     {
         Play.Start();
         Play.Die();
@@ -92,7 +92,7 @@ public class GameSceneTests
     }
 
     [Fact]
-    public void J6_LandingOnAnEnemyTileKillsAndJumpingOverItDoesNot()
+    public void LandingOnAnEnemyTileKillsAndJumpingOverItDoesNot()
     {
         Play.Start();
         Play.HopUntil(Play.IsEnemy);
@@ -110,7 +110,7 @@ public class GameSceneTests
     }
 
     [Fact]
-    public void J7_LandingOnACoinTileCollectsTheCoin()
+    public void LandingOnACoinTileCollectsTheCoin()
     {
         Play.Start();
         Play.HopUntil(tile => tile.name.Contains("Coin"));
@@ -121,7 +121,7 @@ public class GameSceneTests
     }
 
     [Fact]
-    public void J8_TheGameOverMenuRestartsAndFollowsCoinsAndGifts()
+    public void TheGameOverMenuRestartsAndFollowsCoinsAndGifts()
     {
         Play.Start(coins: 99);
         Play.Die();
@@ -143,7 +143,7 @@ public class GameSceneTests
     }
 
     [Fact]
-    public void J9_SettingsAndCredits()
+    public void SettingsAndCredits()
     {
         Play.Start(coins: 30, debug: true);
         Play.Die();
@@ -172,7 +172,7 @@ public class GameSceneTests
     }
 
     [Fact]
-    public void J15_AReleaseBuildLogsToAnalyticsAndADebugBuildDoesNot()
+    public void AReleaseBuildLogsToAnalyticsAndADebugBuildDoesNot()
     {
         var output = new StringWriter();
         var console = Console.Out;
@@ -195,7 +195,7 @@ public class GameSceneTests
     }
 
     [Fact]
-    public void J17_TheSceneMovesAroundThePlayer()
+    public void TheSceneMovesAroundThePlayer()
     {
         Play.Start("croc");
         var player = Play.Player.transform.position;

@@ -1,5 +1,5 @@
-// The jobs of the gift, unlock and selector scenes (J10 to J14, J16), reached from the game-over
-// menu and played through the start.
+// The jobs of the gift, unlock and selector scenes, reached from the game-over menu and played
+// through the start.
 using System;
 using System.Linq;
 using System.Reflection;
@@ -16,7 +16,7 @@ public class OtherSceneTests
     static bool MusicPlaying => GameObject.FindWithTag("MusicPlayer").GetComponent<AudioSource>().isPlaying;
 
     [Fact]
-    public void J10_WatchingAnAdOpensARewardedGift()
+    public void WatchingAnAdOpensARewardedGift()
     {
         Play.Start(coins: 20);
         SettingsManager.GiftCount = 2;
@@ -45,7 +45,7 @@ public class OtherSceneTests
     }
 
     [Fact]
-    public void J11_TheFirstGiftIsAHundredCoins()
+    public void TheFirstGiftIsAHundredCoins()
     {
         Play.Start(coins: 5);
         SettingsManager.NextGift = DateTime.Now;
@@ -64,7 +64,7 @@ public class OtherSceneTests
     }
 
     [Fact]
-    public void J12_AHundredCoinsUnlockARandomCharacter()
+    public void AHundredCoinsUnlockARandomCharacter()
     {
         Play.Start(coins: 150);
         Play.Die();
@@ -82,7 +82,7 @@ public class OtherSceneTests
     }
 
     [Fact]
-    public void J13_TheSelectorScrollsAndPlaysAnUnlockedCharacter()
+    public void TheSelectorScrollsAndPlaysAnUnlockedCharacter()
     {
         Play.Start("blackcat");
         foreach (var character in GameCharacters.GetSelectableCharacters())
@@ -103,7 +103,7 @@ public class OtherSceneTests
     }
 
     [Fact]
-    public void J14_TheStoreDeclinesAndACompletedPurchaseUnlocks()
+    public void TheStoreDeclinesAndACompletedPurchaseUnlocks()
     {
         Play.Start("janes");
         Play.Die();
@@ -127,7 +127,7 @@ public class OtherSceneTests
     }
 
     [Fact]
-    public void J16_OneMusicPlayerPlaysAcrossScenes()
+    public void OneMusicPlayerPlaysAcrossScenes()
     {
         Play.Start(coins: 100);
         Play.Die();
